@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class ClearAll : MonoBehaviour {
+
+	// Use this for initialization
+	void Start () {
+
+        PlayerPrefs.DeleteAll();
+	
+	}
+}

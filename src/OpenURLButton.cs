@@ -1,0 +1,13 @@
+using UnityEngine;
+
+public class OpenURLButton : MonoBehaviour {
+
+    public string url;
+
+	void OnClick()
+    {
+        VFXManager.instance.PlayButton();
+        Application.OpenURL(url);
+    }
+
+}
