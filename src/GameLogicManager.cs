@@ -166,6 +166,8 @@ public class GameLogicManager : MonoBehaviour
 
 		InvokeRepeating ("HelpWithShield", 10, 10);
 
+		InvokeRepeating ("ChangeCurvature", 0, 20);
+
 		if (bgmObj ) 
 		{
 			BGMManager.instance.StopMusic();
@@ -264,6 +266,17 @@ public class GameLogicManager : MonoBehaviour
 		float[] hdArray= PlayerPrefsX.GetFloatArray(GameData.PREFS_VEH_HANDLING);
 		float[] bkArray = PlayerPrefsX.GetFloatArray(GameData.PREFS_VEH_BRAKE);
 
+		carCntrl.maxSpeed = spArray[index1 - 1];
+		carCntrl.handling = hdArray[index1 - 1];
+		carCntrl.brake = bkArray[index1 - 1];
+
+		string savedColor = PlayerPrefs.GetString(GameData.PREFS_CUR_SEL_COL, "");
+		if (savedColor != "")
+		{
+			string[] rgb = savedColor.Split(',');
+			playerVeh.GetComponent<MyVehicleProp>().body.renderer.material.color = new Color(float.Parse(rgb[0]), float.Parse(rgb[1]), float.Parse(rgb[2]));
+		}
+
 		isPlayerCollided = false;
 
 		isCarReady = true;
@@ -277,9 +290,8 @@ public class GameLogicManager : MonoBehaviour
 	// Update is called once per frame
 	void Update () 
 	{
-		// Skips the frame only when both are true; after GameOver isCarReady stays true, so the
-		// update keeps running.
-		if (!isCarReady && isPlayerCollided) 
+		// Skips the frame when the car is not ready or the player has collided, as after GameOver.
+		if (!isCarReady || isPlayerCollided) 
 		{
 			return;
 		}
@@ -603,57 +615,57 @@ public class GameLogicManager : MonoBehaviour
 	{
 		if (GoogleGPGS.Instance().IsUserLoggedIn()) 
 		{
-			// Exact equality: if kills skip past a threshold within one frame, that achievement is
-			// not unlocked on this run.
-			if (zombieDeath == 1 && PlayerPrefs.GetInt (GameData.PREFS_ACH1, 0) == 0)
+			// >= lets kills that pass a threshold within one frame still unlock it; a set flag makes
+			// its branch false, so the chain goes on to later thresholds.
+			if (zombieDeath >= 1 && PlayerPrefs.GetInt (GameData.PREFS_ACH1, 0) == 0)
 			{
 				GoogleGPGS.Instance().UnlockAchievement(GameData.ACHIEVEMENT1_1CC);
 				
 				PlayerPrefs.SetInt(GameData.PREFS_ACH1, 1);
 			}
-			else if(zombieDeath == 10 && PlayerPrefs.GetInt(GameData.PREFS_ACH2, 0) == 0)
+			else if(zombieDeath >= 10 && PlayerPrefs.GetInt(GameData.PREFS_ACH2, 0) == 0)
 			{
 				GoogleGPGS.Instance().UnlockAchievement(GameData.ACHIEVEMENT2_2CC);
 				
 				PlayerPrefs.SetInt(GameData.PREFS_ACH2, 1);
 			}
-			else if(zombieDeath == 25 && PlayerPrefs.GetInt(GameData.PREFS_ACH3, 0) == 0)
+			else if(zombieDeath >= 25 && PlayerPrefs.GetInt(GameData.PREFS_ACH3, 0) == 0)
 			{
 				GoogleGPGS.Instance().UnlockAchievement(GameData.ACHIEVEMENT3_3CC);
 					
 				PlayerPrefs.SetInt(GameData.PREFS_ACH3, 1);
 			}
-			else if(zombieDeath == 50 && PlayerPrefs.GetInt(GameData.PREFS_ACH4, 0) == 0)
+			else if(zombieDeath >= 50 && PlayerPrefs.GetInt(GameData.PREFS_ACH4, 0) == 0)
 			{
 				GoogleGPGS.Instance().UnlockAchievement(GameData.ACHIEVEMENT4_4CC);
 					
 				PlayerPrefs.SetInt(GameData.PREFS_ACH4, 1);
 			}
-			else if(zombieDeath == 100 && PlayerPrefs.GetInt(GameData.PREFS_ACH5, 0) == 0)
+			else if(zombieDeath >= 100 && PlayerPrefs.GetInt(GameData.PREFS_ACH5, 0) == 0)
 			{
 				GoogleGPGS.Instance().UnlockAchievement(GameData.ACHIEVEMENT5_5CC);
 					
 				PlayerPrefs.SetInt(GameData.PREFS_ACH5, 1);
 			}
-			else if(zombieDeath == 250 && PlayerPrefs.GetInt(GameData.PREFS_ACH6, 0) == 0)
+			else if(zombieDeath >= 250 && PlayerPrefs.GetInt(GameData.PREFS_ACH6, 0) == 0)
 			{
 				GoogleGPGS.Instance().UnlockAchievement(GameData.ACHIEVEMENT6_6CC);
 					
 				PlayerPrefs.SetInt(GameData.PREFS_ACH6, 1);
 			}
-			else if(zombieDeath == 500 && PlayerPrefs.GetInt(GameData.PREFS_ACH7, 0) == 0)
+			else if(zombieDeath >= 500 && PlayerPrefs.GetInt(GameData.PREFS_ACH7, 0) == 0)
 			{
 				GoogleGPGS.Instance().UnlockAchievement(GameData.ACHIEVEMENT7_7CC);
 					
 				PlayerPrefs.SetInt(GameData.PREFS_ACH7, 1);
 			}
-			else if(zombieDeath == 1000 && PlayerPrefs.GetInt(GameData.PREFS_ACH8, 0) == 0)
+			else if(zombieDeath >= 1000 && PlayerPrefs.GetInt(GameData.PREFS_ACH8, 0) == 0)
 			{
 				GoogleGPGS.Instance().UnlockAchievement(GameData.ACHIEVEMENT8_8CC);
 				
 				PlayerPrefs.SetInt(GameData.PREFS_ACH8, 1);
 			}
-			else if(zombieDeath == 5000 && PlayerPrefs.GetInt(GameData.PREFS_ACH9, 0) == 0)
+			else if(zombieDeath >= 5000 && PlayerPrefs.GetInt(GameData.PREFS_ACH9, 0) == 0)
 			{
 				GoogleGPGS.Instance().UnlockAchievement(GameData.ACHIEVEMENT9_9CC);
 				

@@ -54,6 +54,8 @@ public class GarageManager : MonoBehaviour {
 		}
 		
 		LoadLastSelectedVeh();
+		if(isColorChangeable)
+			LoadLastSelectedColor();
 		totCoins.text=PlayerPrefs.GetInt(GameData.PREFS_TOTAL_COINS,0).ToString();
 	}
 	

@@ -10,6 +10,7 @@ public class NOSButton : MonoBehaviour {
 	public VehicleControl vehController;
 	
 	void Awake(){
+		vehController = GameObject.FindGameObjectWithTag("Player").GetComponent<VehicleControl>();
 	}
 
 	private void OnPress (bool isPressed) {

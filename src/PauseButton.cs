@@ -12,6 +12,6 @@ public class PauseButton : MonoBehaviour {
 		// Freezes time-based gameplay; ResumeButton and the scene buttons set it back to 1.
 		Time.timeScale = 0.0f;
 		this.OnPanel.SetActive (true);
-		this.OffPanel.SetActive(true);
+		this.OffPanel.SetActive(false);
 	}
 }

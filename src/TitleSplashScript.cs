@@ -20,6 +20,7 @@ public class TitleSplashScript : MonoBehaviour {
 	void Start () {
 		// Music starts only when the music preference is on, as PlayGameIntroLoop checks it.
 		BGMManager.instance.PlayGameIntroLoop ();
+		StartCoroutine (SplashAndLoadGame ());
 	}
 	
 	IEnumerator SplashAndLoadGame()

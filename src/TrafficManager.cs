@@ -93,7 +93,7 @@ public class TrafficManager : MonoBehaviour
         int curCnt = 0;
         foreach (int i in curRandomList)
         {
-            if (curCnt < unusedTrafficVehicles.Length)
+            if (curCnt < currentTrafficVehicles.Length)
             {
                 currentTrafficVehicles[curCnt] = trafficVehicles[i].gameObject;
             }

@@ -145,9 +145,7 @@ public class TrafficVehicle : MonoBehaviour {
 
 	void ResetPosition()
 	{
-		// Random.Range with ints excludes the maximum, so this picks only lanes 0 or 1 (x = -7 or
-		// 0), never lane 2.
-		currentLane = UnityEngine.Random.Range(0, 2);
+		currentLane = UnityEngine.Random.Range(0, lanes.Length);
 		isAlreadyCalled = false;
 		isShieldCollision = false;
 		isBigZombieCollision = false;
@@ -264,14 +262,12 @@ public class TrafficVehicle : MonoBehaviour {
 		RaycastHit hit = new RaycastHit();
 		if (Physics.Raycast(transform.position, -Vector3.up, out hit, 100))
 		{
-			// Only the object named "Road1" is followed for height; on it the car moves forward
-			// twice per frame, elsewhere once.
+			// Only the object named "Road1" is followed for height.
 			if (hit.transform.name == terrainName)
 			{
 				float newY = Mathf.SmoothDamp(transform.position.y,
 					hit.point.y + groundClearance, ref yVelocity, smoothTime);
 				transform.position = new Vector3(transform.position.x, newY, transform.position.z);
-				transform.Translate(Vector3.forward * speed * Time.deltaTime);
 			}
 		}
 		transform.Translate(Vector3.forward * speed * Time.deltaTime);
@@ -421,9 +417,8 @@ public class TrafficVehicle : MonoBehaviour {
 
 		for (float i = 0; i < 10f; i += Time.deltaTime * 1f)
 		{
-			// The MoveTowards result is not assigned, so this loop only keeps the indicator flags
-			// set for about ten seconds.
-			Vector3.MoveTowards(transform.position, new Vector3(lanes[targetLane - 1], transform.position.y, transform.position.z) , i); 
+			// Moves to the target lane; the indicator flags stay set for about ten seconds.
+			transform.position = Vector3.MoveTowards(transform.position, new Vector3(lanes[targetLane - 1], transform.position.y, transform.position.z) , i); 
 			yield return null;
 		}
 
@@ -438,7 +433,7 @@ public class TrafficVehicle : MonoBehaviour {
 
 		for (float i = 0; i < 10f; i += Time.deltaTime * 1f)
 		{
-			Vector3.MoveTowards(transform.position, new Vector3(lanes[targetLane - 1], transform.position.y, transform.position.z) , i); 
+			transform.position = Vector3.MoveTowards(transform.position, new Vector3(lanes[targetLane - 1], transform.position.y, transform.position.z) , i); 
 			yield return null;
 		}
 

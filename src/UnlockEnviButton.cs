@@ -12,6 +12,7 @@ public class UnlockEnviButton : MonoBehaviour {
 		int curCoins = PlayerPrefs.GetInt(GameData.PREFS_TOTAL_COINS, 0);
 		// An exact balance is enough: with price 500 and 500 coins, the world unlocks.
 		if(this.enviPrice <= curCoins){
+			PlayerPrefs.SetInt(GameData.PREFS_TOTAL_COINS, curCoins - this.enviPrice);
 			PlayerPrefs.SetInt(GameData.PREFS_ENVI2_ISUNLOCKED, 1);
 			this.Lock.SetActive(false);
 		}else{
