@@ -1,5 +1,5 @@
 // Stand-in for the PlayerPrefsX array prefs script: bool, float and int arrays kept in
-// PlayerPrefs as comma-separated strings (bools as 1 and 0).
+// PlayerPrefs as comma-separated strings (bools as 1 and 0); a missing key gives an empty array.
 using System.Globalization;
 using UnityEngine;
 
@@ -7,83 +7,42 @@ public static class PlayerPrefsX
 {
 	public static bool[] GetBoolArray(string key)
 	{
-		string[] parts = GetParts(key);
-		bool[] values = new bool[parts.Length];
-		for (int i = 0; i < parts.Length; i++)
-		{
-			values[i] = parts[i] == "1";
-		}
-		return values;
+		return Get(key, s => s == "1");
 	}
 
 	public static void SetBoolArray(string key, bool[] values)
 	{
-		string[] parts = new string[values.Length];
-		for (int i = 0; i < values.Length; i++)
-		{
-			parts[i] = values[i] ? "1" : "0";
-		}
-		PlayerPrefs.SetString(key, string.Join(",", parts));
+		Set(key, values, v => v ? "1" : "0");
 	}
 
 	public static float[] GetFloatArray(string key)
 	{
-		string[] parts = GetParts(key);
-		float[] values = new float[parts.Length];
-		for (int i = 0; i < parts.Length; i++)
-		{
-			values[i] = float.Parse(parts[i], CultureInfo.InvariantCulture);
-		}
-		return values;
+		return Get(key, s => float.Parse(s, CultureInfo.InvariantCulture));
 	}
 
 	public static void SetFloatArray(string key, float[] values)
 	{
-		string[] parts = new string[values.Length];
-		for (int i = 0; i < values.Length; i++)
-		{
-			parts[i] = values[i].ToString(CultureInfo.InvariantCulture);
-		}
-		PlayerPrefs.SetString(key, string.Join(",", parts));
+		Set(key, values, v => v.ToString(CultureInfo.InvariantCulture));
 	}
 
 	public static int[] GetIntArray(string key)
 	{
-		string[] parts = GetParts(key);
-		int[] values = new int[parts.Length];
-		for (int i = 0; i < parts.Length; i++)
-		{
-			values[i] = int.Parse(parts[i], CultureInfo.InvariantCulture);
-		}
-		return values;
+		return Get(key, s => int.Parse(s, CultureInfo.InvariantCulture));
 	}
 
 	public static void SetIntArray(string key, int[] values)
 	{
-		string[] parts = new string[values.Length];
-		for (int i = 0; i < values.Length; i++)
-		{
-			parts[i] = values[i].ToString(CultureInfo.InvariantCulture);
-		}
-		PlayerPrefs.SetString(key, string.Join(",", parts));
+		Set(key, values, v => v.ToString(CultureInfo.InvariantCulture));
 	}
 
-	/// <summary>
-	/// The stored entries; a missing key or an empty string gives none.
-	/// </summary>
-	static string[] GetParts(string key)
+	static T[] Get<T>(string key, System.Func<string, T> parse)
 	{
-		if (!PlayerPrefs.HasKey(key))
-		{
-			return new string[0];
-		}
+		string stored = PlayerPrefs.GetString(key, "");
+		return stored == "" ? new T[0] : System.Array.ConvertAll(stored.Split(','), s => parse(s));
+	}
 
-		string stored = PlayerPrefs.GetString(key);
-		if (string.IsNullOrEmpty(stored))
-		{
-			return new string[0];
-		}
-
-		return stored.Split(',');
+	static void Set<T>(string key, T[] values, System.Func<T, string> format)
+	{
+		PlayerPrefs.SetString(key, string.Join(",", System.Array.ConvertAll(values, v => format(v))));
 	}
 }

@@ -110,7 +110,8 @@ namespace UnityEngine
 
 		/// <summary>
 		/// One frame: Start what is new, Update, due invokes and coroutines, physics, LateUpdate,
-		/// then destroys and any pending level load.
+		/// then destroys and any pending level load, which destroys every object not kept, the
+		/// last scene's prefabs too.
 		/// </summary>
 		public static void Frame()
 		{
@@ -162,7 +163,7 @@ namespace UnityEngine
 				string scene = pendingLoad;
 				pendingLoad = null;
 				foreach (GameObject go in objects.ToArray())
-					if (go.scene != null && go.scene != Kept && go.transform.parent == null) DestroyNow(go);
+					if (go.scene != Kept && go.transform.parent == null) DestroyNow(go);
 				Print("scene " + scene);
 				activeScene = scene;
 				Build(scene);
