@@ -7,7 +7,7 @@ namespace UnityEngine
 {
 	public class Object
 	{
-		[System.NonSerialized] public string name;
+		public virtual string name { get; set; }
 		[System.NonSerialized] internal bool destroyed;
 
 		public static implicit operator bool(Object o) { return !ReferenceEquals(o, null) && !o.destroyed; }
@@ -71,7 +71,6 @@ namespace UnityEngine
 		internal void Attach(Component c)
 		{
 			c.gameObject = this;
-			c.name = name;
 			components.Add(c);
 		}
 
@@ -158,6 +157,7 @@ namespace UnityEngine
 		[System.NonSerialized] internal GameObject owner;
 
 		public GameObject gameObject { get { return owner; } internal set { owner = value; } }
+		public override string name { get { return owner.name; } set { owner.name = value; } }
 		public Transform transform { get { return owner.transform; } }
 		public string tag { get { return owner.tag; } set { owner.tag = value; } }
 
