@@ -187,7 +187,7 @@ public static class Scenes
 		Show("Garage", home, main, home);
 		Show("Settings", home, settings, null);
 		Show("Credits", home, credits, null);
-		Show("Store", home, store, null);
+		Show("Store", home, store, home);
 		Add<RateYesButton>("RateYes", home);
 		Add<OpenURLButton>("Link", home).url = "https://example.com/news";
 
@@ -268,7 +268,7 @@ public static class Scenes
 		Add<CreditsLoop>("CreditsText", credits);
 		Show("CreditsClose", credits, null, credits);
 		Add<IAPButton>("BuyCoins", store).coinsAwarded = 1000;
-		Show("StoreClose", store, null, store);
+		Show("StoreClose", store, home, store);
 
 		ExitOtherGames others = Add<ExitOtherGames>("OtherGames", exit);
 		others.otherGames = new GameObject[] { Obj("Promo1", exit), Obj("Promo2", exit), Obj("Promo3", exit) };
