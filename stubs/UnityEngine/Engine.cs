@@ -317,7 +317,6 @@ namespace UnityEngine
 			{
 				System.Exception inner = e.InnerException;
 				Print("error " + b.GetType().Name + "." + m.Name + ": " + inner.GetType().Name + ": " + inner.Message);
-				if (System.Environment.GetEnvironmentVariable("ENGINE_TRACE") != null) Print(inner.StackTrace);
 				return null;
 			}
 		}
