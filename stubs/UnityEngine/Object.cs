@@ -104,13 +104,6 @@ namespace UnityEngine
 			return null;
 		}
 
-		public Component GetComponent(System.Type type)
-		{
-			foreach (Component c in components)
-				if (type.IsInstanceOfType(c) && !c.destroyed) return c;
-			return null;
-		}
-
 		public T[] GetComponentsInChildren<T>() where T : class
 		{
 			List<T> list = new List<T>();

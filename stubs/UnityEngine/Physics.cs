@@ -48,13 +48,12 @@ namespace UnityEngine
 		}
 	}
 
-	public enum ForceMode { Force, Acceleration, Impulse, VelocityChange }
+	public enum ForceMode { Force, Impulse }
 
 	public class Rigidbody : Component
 	{
 		public bool isKinematic;
 		public bool useGravity = true;
-		public float mass = 1;
 		public Vector3 velocity;
 
 		public void AddForce(Vector3 force) { AddForce(force, ForceMode.Force); }
@@ -62,9 +61,7 @@ namespace UnityEngine
 		public void AddForce(Vector3 force, ForceMode mode)
 		{
 			if (isKinematic) return;
-			bool instant = mode == ForceMode.Impulse || mode == ForceMode.VelocityChange;
-			bool byMass = mode == ForceMode.Impulse || mode == ForceMode.Force;
-			velocity = velocity + force * (instant ? 1 : Time.deltaTime) / (byMass ? mass : 1);
+			velocity = velocity + force * (mode == ForceMode.Impulse ? 1 : Time.deltaTime);
 		}
 
 		/// <summary>A force in the body's own axes.</summary>

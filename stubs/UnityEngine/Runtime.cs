@@ -15,7 +15,7 @@ namespace UnityEngine
 		public static float smoothDeltaTime { get { return deltaTime; } }
 	}
 
-	public enum KeyCode { None, Escape, Space, Return, X, UpArrow, DownArrow, LeftArrow, RightArrow }
+	public enum KeyCode { Escape, X, LeftArrow, RightArrow }
 
 	public static class Input
 	{
@@ -168,7 +168,6 @@ namespace UnityEngine
 	public static class Debug
 	{
 		public static void Log(object message) { Engine.Print(message == null ? "Null" : message.ToString()); }
-		public static void LogError(object message) { Engine.Print("error " + message); }
 		public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
 	}
 
