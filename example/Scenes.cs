@@ -393,10 +393,12 @@ public static class Scenes
 			GameObject trigger = Obj("RoadTrigger" + i, segment, 0, 16, 10, tag: i.ToString());
 			trigger.AddComponent<RoadGenFwdTrigger>().RoadGenerator = road.gameObject;
 			Box(trigger, 40, 10, 2, true);
-			Add<OutofBoundaryDetector>("EdgeLeft", segment).transform.localPosition = new Vector3(-12, 16, 147.5f);
-			Add<OutofBoundaryDetector>("EdgeRight", segment).transform.localPosition = new Vector3(12, 16, 147.5f);
-			Box(segment.transform.FindChild("EdgeLeft").gameObject, 2, 10, 295, true);
-			Box(segment.transform.FindChild("EdgeRight").gameObject, 2, 10, 295, true);
+			foreach (float x in new float[] { -12, 12 })
+			{
+				GameObject edge = Obj(x < 0 ? "EdgeLeft" : "EdgeRight", segment, x, 16, 147.5f);
+				edge.AddComponent<OutofBoundaryDetector>();
+				Box(edge, 2, 10, 295, true);
+			}
 		}
 		road.trigger0 = road.roadPatterns[0].FindChild("RoadTrigger0");
 		road.trigger1 = road.roadPatterns[1].FindChild("RoadTrigger1");
@@ -405,10 +407,10 @@ public static class Scenes
 		{
 			TrackManager track = Obj("Track", null, -999, 0, -999, tag: "track" + i).AddComponent<TrackManager>();
 			track.SpawnPoints = new GameObject[] { Obj("SpawnPoint", track.gameObject, -7, 17.5f, 100), Obj("SpawnPoint", track.gameObject, 7, 17.5f, 200) };
-			LandSlidePart slide = Add<LandSlidePart>("LandSlide", track.gameObject);
-			slide.transform.localPosition = new Vector3(0, 15, 150);
-			Box(slide.gameObject, 20, 2, 10, true);
-			track.BrokenLands = new GameObject[] { slide.gameObject };
+			GameObject slide = Obj("LandSlide", track.gameObject, 0, 15, 150);
+			slide.AddComponent<LandSlidePart>();
+			Box(slide, 20, 2, 10, true);
+			track.BrokenLands = new GameObject[] { slide };
 			track.healthPower = logic.PowerUpHealth;
 			track.shieldPower = logic.PowerUpShield;
 			road.buildingPatterns[i] = track.transform;
