@@ -98,6 +98,8 @@ public class RoadGenerator : MonoBehaviour
 
         buildingPatterns[tempRandNum].transform.parent = roadPatterns[newRoadPatNum].transform;
         buildingPatterns[tempRandNum].transform.position = roadPatterns[newRoadPatNum].transform.position;
+        buildingPatterns[tempRandNum].GetComponent<TrackManager>().LandSlideInit();
+        buildingPatterns[tempRandNum].GetComponent<TrackManager>().ShowPowerUps();
 
         fwdRoadBlocksCovered += 1;
 

@@ -414,10 +414,11 @@ public class TrafficVehicle : MonoBehaviour {
 	{
 		isSwitching = true;
 		isRightOn = true;
+		currentLane = targetLane - 1;
 
-		for (float i = 0; i < 10f; i += Time.deltaTime * 1f)
+		for (float i = 0; i < 10f && transform.position.x != lanes[targetLane - 1]; i += Time.deltaTime * 1f)
 		{
-			// Moves to the target lane; the indicator flags stay set for about ten seconds.
+			// Moves to the target lane; the indicator flags stay set until the car is in it.
 			transform.position = Vector3.MoveTowards(transform.position, new Vector3(lanes[targetLane - 1], transform.position.y, transform.position.z) , i); 
 			yield return null;
 		}
@@ -430,8 +431,9 @@ public class TrafficVehicle : MonoBehaviour {
 	{
 		isSwitching = true;
 		isLeftOn = true;
+		currentLane = targetLane - 1;
 
-		for (float i = 0; i < 10f; i += Time.deltaTime * 1f)
+		for (float i = 0; i < 10f && transform.position.x != lanes[targetLane - 1]; i += Time.deltaTime * 1f)
 		{
 			transform.position = Vector3.MoveTowards(transform.position, new Vector3(lanes[targetLane - 1], transform.position.y, transform.position.z) , i); 
 			yield return null;

@@ -49,6 +49,14 @@ public class FrontEndTests : Play
 	}
 
 	[Fact]
+	public void LevelLoadInGarageFirstFrame()
+	{
+		Run("load SceneGarage", "load SceneSplash");
+		Assert.Null(Find("ViewportCamera"));
+		Assert.NotNull(Find("Splash"));
+	}
+
+	[Fact]
 	public void Title()
 	{
 		Assert.Contains("scene SceneTitle", Run("wait 2.2"));

@@ -174,12 +174,14 @@ public class RaceTests : Play
 		Transform slide = track1.BrokenLands[0].transform;
 		// Onto the second segment's landslide part.
 		car.position = new Vector3(0, 16, 439);
-		Run("wait 1");
+		Run("seed 16", "wait 1");
 		Assert.Contains("play landslide", output.ToString());
 		Assert.True(slide.localPosition.y < 14);
-		track1.LandSlideInit();
+		// Into the first segment's trigger, which moves the second one ahead with this pattern.
+		car.position = new Vector3(0, 16, 598);
+		Run("wait 0.1");
+		Assert.Equal(track1.transform, road1.FindChild("Track"));
 		Assert.Equal(new Vector3(0, 15, 150), slide.localPosition);
-		track1.ShowPowerUps();
 		Assert.Equal(track1.SpawnPoints[0].transform.position, Find("PowerShield").transform.position);
 		Assert.Equal(track1.SpawnPoints[1].transform.position, Find("PowerHealth").transform.position);
 	}
@@ -203,7 +205,7 @@ public class RaceTests : Play
 		Assert.Contains(passed, traffic.unusedTrafficVehicles);
 		Assert.InRange(next.position.z - car.position.z, 395, 405);
 		next.position = new Vector3(-7, 16, car.position.z + 40);
-		Run("wait 1");
+		Run("seed 1", "wait 1");
 		Assert.InRange(next.localEulerAngles.y, 0.1f, 10);
 		Assert.True(next.GetComponent<TrafficVeh>().RightIndicator.renderer.material.color.a > 0);
 		next.position = car.position + new Vector3(0, 0, 3.5f);
@@ -239,6 +241,20 @@ public class RaceTests : Play
 		Put("Traffic1", -7, 0, 100);
 		Run("wait 1.5");
 		Assert.Equal(0, one.position.x);
+		// Passed just after its switch, it keeps the lane that the respawn chose.
+		Put("Traffic1", 0, 0, -30);
+		Run(Frame);
+		float lane = one.position.x;
+		Run("wait 1");
+		Assert.Equal(lane, one.position.x);
+		// Switched from the right lane, then overlapping another car: reset in its new lane.
+		Put("Traffic1", 7, 0, 100);
+		Run("wait 1.5");
+		two.position = one.position;
+		Run(Frame);
+		Assert.Equal(0, one.position.x);
+		Assert.InRange(one.position.z - car.position.z, 400, 500);
+		Assert.DoesNotContain("error", output.ToString());
 		Put("Traffic2", 0, 0, 3);
 		Run(Frame);
 		Assert.Equal(75, GameLogicManager.currentHealth);

@@ -115,7 +115,7 @@ namespace UnityEngine
 		/// <summary>
 		/// One frame: Start what is new, Update, due invokes and coroutines, physics, LateUpdate,
 		/// then destroys and any pending level load, which destroys every object not kept, the
-		/// last scene's prefabs too.
+		/// last scene's prefabs too, and drops the additive loads still queued.
 		/// </summary>
 		public static void Frame()
 		{
@@ -166,6 +166,7 @@ namespace UnityEngine
 			{
 				string scene = pendingLoad;
 				pendingLoad = null;
+				pendingAdditive.Clear();
 				foreach (GameObject go in objects.ToArray())
 					if (go.scene != Kept && go.transform.parent == null) DestroyNow(go);
 				Print("scene " + scene);
