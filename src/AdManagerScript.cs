@@ -12,13 +12,17 @@ public class AdManagerScript : MonoBehaviour {
 
 	/// <summary>
 	/// The first instance becomes the shared one that the game calls; the object persists across
-	/// scene loads.
+	/// scene loads, and a later copy is destroyed.
 	/// </summary>
 	void Awake()
 	{
 		if(instance == null)
 		{
 			instance = this;
+		}
+		else
+		{
+			Destroy(gameObject);
 		}
 
 		DontDestroyOnLoad(this);

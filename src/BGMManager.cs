@@ -14,10 +14,15 @@ public class BGMManager : MonoBehaviour {
 
 	void Awake()
 	{
-		// The first instance becomes the shared one, and the object persists across scene loads.
+		// The first instance becomes the shared one, and the object persists across scene loads; a
+		// later copy is destroyed.
 		if(instance == null)
 		{
 			instance = this;
+		}
+		else
+		{
+			Destroy(gameObject);
 		}
 		
 		DontDestroyOnLoad(this);

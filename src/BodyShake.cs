@@ -4,27 +4,33 @@ using UnityEngine;
 
 /// <summary>
 /// Tilts the body back and forth about z each frame while enabled. StopShake puts it back to the
-/// plain 180-degree y rotation with no tilt.
+/// plain 180-degree y rotation with no tilt until StartShake.
 /// </summary>
 public class BodyShake : MonoBehaviour
 {
     bool isShake = true;
+    IEnumerator shake;
 
     void OnEnable()
     {
         isShake = true;
-        StartCoroutine(ShakeVehicle());
+        shake = ShakeVehicle();
+        StartCoroutine(shake);
     }
 
     public void StopShake()
     {
+        isShake = false;
         this.transform.localRotation = Quaternion.Euler(0, 180f, 0);
-        StopCoroutine(ShakeVehicle());
+        StopCoroutine(shake);
     }
 
     public void StartShake()
     {
-        isShake = true;
+        if (!isShake)
+        {
+            OnEnable();
+        }
     }
 
     /// <summary>

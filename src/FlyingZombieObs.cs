@@ -92,6 +92,9 @@ public class FlyingZombieObs : MonoBehaviour
 
 		if (GameLogicManager.gametime < 30 && !isInitiated)
 			return;
+
+		if (isAlreadyDead)
+			return;
 		
 		// isTargetFound makes the zombie clip play once per approach, when within 100 units,
 		// unless the shield is up.
@@ -141,6 +144,7 @@ public class FlyingZombieObs : MonoBehaviour
 			Body.gameObject.SetActive (false);
 			transform.parent = null;
 			Blood.gameObject.SetActive (true);
+			isAlreadyDead = true;
 			StartCoroutine (Reset());
 		}
 	}

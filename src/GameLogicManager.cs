@@ -1,6 +1,7 @@
 using UnityEngine;
 using UnityEngine.Advertisements;
 using System.Collections;
+using System.Globalization;
 
 /// <summary>
 /// Runs one race: spawns the chosen vehicle, forces it forward, drives the HUD, and handles death,
@@ -274,7 +275,7 @@ public class GameLogicManager : MonoBehaviour
 		if (savedColor != "")
 		{
 			string[] rgb = savedColor.Split(',');
-			playerVeh.GetComponent<MyVehicleProp>().body.renderer.material.color = new Color(float.Parse(rgb[0]), float.Parse(rgb[1]), float.Parse(rgb[2]));
+			playerVeh.GetComponent<MyVehicleProp>().body.renderer.material.color = new Color(float.Parse(rgb[0], CultureInfo.InvariantCulture), float.Parse(rgb[1], CultureInfo.InvariantCulture), float.Parse(rgb[2], CultureInfo.InvariantCulture));
 		}
 
 		isPlayerCollided = false;
@@ -501,6 +502,7 @@ public class GameLogicManager : MonoBehaviour
 	/// </summary>
 	public void UpdateNOSValue(int val)
 	{
+		nosValue = Mathf.Min(nosValue + val, 100);
 		NOSProgressbar.valueCurrent += val;
 		NOSProgressbar1.valueCurrent += val;
 
@@ -513,6 +515,7 @@ public class GameLogicManager : MonoBehaviour
 
 	public void UpdateBrakeValue(int val)
 	{
+		brakeValue = Mathf.Min(brakeValue + val, 100);
 		BrakeProgressbar.valueCurrent += val;
 		BrakeProgressbar1.valueCurrent += val;
 		

@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Globalization;
 
 /// <summary>
 /// Shows one vehicle at a time, cycles through vehicles and colours, and handles unlocking with
@@ -240,7 +241,7 @@ public class GarageManager : MonoBehaviour {
 		if(isColorChangeable)
 		{
 			// The chosen colour is saved as "r,g,b" floats for the race scene, along with its id.
-			string str=CarColors[currentColorId-1].r+","+CarColors[currentColorId-1].g+","+CarColors[currentColorId-1].b;
+			string str=CarColors[currentColorId-1].r.ToString(CultureInfo.InvariantCulture)+","+CarColors[currentColorId-1].g.ToString(CultureInfo.InvariantCulture)+","+CarColors[currentColorId-1].b.ToString(CultureInfo.InvariantCulture);
 			PlayerPrefs.SetString(GameData.PREFS_CUR_SEL_COL,str);
 			PlayerPrefs.SetInt(GameData.PREFS_CUR_SEL_COL_ID,currentColorId);
 		}

@@ -19,13 +19,17 @@ public class VFXManager : MonoBehaviour {
 
 	/// <summary>
 	/// The first instance becomes the shared one that buttons call; the object persists across
-	/// scene loads.
+	/// scene loads, and a later copy is destroyed.
 	/// </summary>
 	void Awake()
 	{
 		if(instance == null)
 		{
 			instance = this;
+		}
+		else
+		{
+			Destroy(gameObject);
 		}
 		
 		DontDestroyOnLoad(this);

@@ -33,13 +33,14 @@ public class ZombieObs : MonoBehaviour {
 	}
 
 	void Update () {
-		if (_isReady) {
+		if (_isReady && !isHit) {
 			transform.Translate (Vector3.forward * 0.5f * Time.deltaTime);
 		}
 	}
 
 	void OnTriggerEnter(Collider col) {
-		if (_isReady && col.CompareTag ("Player")) {
+		if (_isReady && !isHit && col.CompareTag ("Player")) {
+			isHit = true;
 			// Rewards are skipped after the player has crashed, but the body is still hidden and
 			// blood shown.
 			if (!GameLogicManager.isPlayerCollided) {

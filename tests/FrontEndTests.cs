@@ -1,3 +1,4 @@
+using System.Globalization;
 using UnityEngine;
 using Xunit;
 
@@ -187,6 +188,18 @@ public class FrontEndTests : Play
 		Assert.Equal(Color.green, Colour(Race()));
 		Run("load SceneGarage", "wait 0.1");
 		Assert.Equal(Color.green, Colour(Car()));
+		// A locale that writes decimals with a comma still gets the saved colour back.
+		CultureInfo comma = (CultureInfo)CultureInfo.InvariantCulture.Clone();
+		comma.NumberFormat.NumberDecimalSeparator = ",";
+		CultureInfo.CurrentCulture = comma;
+		try
+		{
+			Assert.Equal(Color.yellow, Colour(Race("click Garage", "click NextColor", "click Go")));
+		}
+		finally
+		{
+			CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
+		}
 	}
 
 	[Fact]

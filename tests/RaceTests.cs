@@ -80,6 +80,7 @@ public class RaceTests : Play
 		Assert.Equal(75, logic.NOSProgressbar1.valueCurrent);
 		logic.UpdateNOSValue(40);
 		logic.UpdateBrakeValue(10);
+		Run(Frame);
 		Assert.Equal(new float[] { 100, 100, 85, 85 }, new[] { logic.NOSProgressbar.valueCurrent, logic.NOSProgressbar1.valueCurrent, logic.BrakeProgressbar.valueCurrent, logic.BrakeProgressbar1.valueCurrent });
 	}
 
@@ -272,6 +273,10 @@ public class RaceTests : Play
 		Transform zombie = Find("Zombie").transform;
 		Assert.False(zombie.FindChild("Body").gameObject.activeSelf);
 		Assert.True(zombie.FindChild("Blood").gameObject.activeSelf);
+		// Touching it again pays nothing, and the dead zombie stays where it fell.
+		Put("Zombie", 0, 0, 20);
+		Run("wait 1");
+		Assert.Equal(1, GameLogicManager.zombieDeath);
 	}
 
 	[Fact]
@@ -292,7 +297,12 @@ public class RaceTests : Play
 		Assert.True(zombie.FindChild("Blood").gameObject.activeSelf);
 		// Past 120 s of game time it comes back 350 ahead.
 		GameLogicManager.gametime = 130;
-		Run("wait 2");
+		// While it waits to come back, the dead zombie no longer holds on or drains health.
+		float health = GameLogicManager.currentHealth;
+		Run("wait 1");
+		Assert.Null(zombie.parent);
+		Assert.Equal(health, GameLogicManager.currentHealth);
+		Run("wait 1");
 		Assert.InRange(zombie.position.z - car.position.z, 340, 350);
 		Assert.True(zombie.FindChild("Body").gameObject.activeSelf);
 	}
@@ -487,6 +497,7 @@ public class RaceTests : Play
 		}
 		Assert.True(min < -2 && max > 2);
 		body.GetComponent<global::BodyShake>().StopShake();
+		Run(Frame);
 		Assert.Equal(Quaternion.Euler(0, 180, 0), body.localRotation);
 	}
 
