@@ -189,6 +189,7 @@ public class FrontEndTests : Play
 		Run("load SceneGarage", "wait 0.1");
 		Assert.Equal(Color.green, Colour(Car()));
 		// A locale that writes decimals with a comma still gets the saved colour back.
+		CultureInfo was = CultureInfo.CurrentCulture;
 		CultureInfo comma = (CultureInfo)CultureInfo.InvariantCulture.Clone();
 		comma.NumberFormat.NumberDecimalSeparator = ",";
 		CultureInfo.CurrentCulture = comma;
@@ -198,7 +199,7 @@ public class FrontEndTests : Play
 		}
 		finally
 		{
-			CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
+			CultureInfo.CurrentCulture = was;
 		}
 	}
 

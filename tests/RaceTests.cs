@@ -273,7 +273,7 @@ public class RaceTests : Play
 		Transform zombie = Find("Zombie").transform;
 		Assert.False(zombie.FindChild("Body").gameObject.activeSelf);
 		Assert.True(zombie.FindChild("Blood").gameObject.activeSelf);
-		// Touching it again pays nothing, and the dead zombie stays where it fell.
+		// Touching it again pays nothing.
 		Put("Zombie", 0, 0, 20);
 		Run("wait 1");
 		Assert.Equal(1, GameLogicManager.zombieDeath);
